@@ -31,10 +31,16 @@ public class _GameManager : MonoBehaviour {
 		Time.timeScale = 1.0f;
 		failed = false;
 		complete = false;
+		// Each level starts at full health with 300 s, no score and no kills.
+		_GameConstants.health = 1;
+		_GameConstants.time = 300;
+		_GameConstants.score = 0;
+		_GameConstants.enemeyCount = 0;
 	}
 	
 	// Update is called once per frame
 	void Update () {
+		_GameConstants.time -= Time.deltaTime;
 		// Running out of health or time fails the level; failed keeps this to one run, since
 		// Update keeps firing while timeScale is 0.
 		if (_GameConstants.health <= 0||_GameConstants.time<=0) {
@@ -121,7 +127,7 @@ public class _GameManager : MonoBehaviour {
 	void Complete()
 	{
 		source.Stop ();
-		source.PlayOneShot (levelfailed);
+		source.PlayOneShot (levelComplete);
 		MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
 		Time.timeScale = 0;
 		LevelComplete.SetActive (true);
@@ -162,7 +168,7 @@ public class _GameManager : MonoBehaviour {
 	void Failed()
 	{
 		source.Stop ();
-		source.PlayOneShot (levelComplete);
+		source.PlayOneShot (levelfailed);
 		MoPubAds.showAd(MoPubAds._interstitialOnGpEndId);
 		Time.timeScale = 0;
 		LevelFailed.SetActive (true);

@@ -261,24 +261,28 @@ public class _VehicleController : MonoBehaviour
 	{
 		MapTarget.m_Target = R1;
 		R1.SetActive (true);
+		_GameConstants.anim = R1.GetComponent<Animation> ();
 	}
 
 	void setR2()
 	{
 		MapTarget.m_Target = R2;
 		R2.SetActive (true);
+		_GameConstants.anim = R2.GetComponent<Animation> ();
 	}
 
 	void setR3()
 	{
 		MapTarget.m_Target = R3;
 		R3.SetActive (true);
+		_GameConstants.anim = R3.GetComponent<Animation> ();
 	}
 
 	void setR4()
 	{
 		MapTarget.m_Target = R4;
 		R4.SetActive (true);
+		_GameConstants.anim = R4.GetComponent<Animation> ();
 	}
 
 

@@ -12,6 +12,7 @@ public class simpleFireFlak : MonoBehaviour {
 	public bool rotating;
 	
 	void Start(){
+		audio = GetComponent<AudioSource> ();
 	}
 	
 	/// <summary>
