@@ -31,7 +31,8 @@ namespace UnityEngine {
 
 	public static class Physics {
 		/// <summary>
-		/// The nearest active collider whose sphere the ray meets in front of its origin.
+		/// The nearest active collider whose sphere the ray enters in front of its origin; one
+		/// that holds the origin is not hit.
 		/// </summary>
 		public static bool Raycast (Ray ray, out RaycastHit hitInfo) {
 			hitInfo = new RaycastHit { distance = float.MaxValue };
@@ -42,8 +43,6 @@ namespace UnityEngine {
 				if (disc < 0f)
 					continue;
 				float t = -b - (float)Math.Sqrt (disc);
-				if (t < 0f)
-					t = -b + (float)Math.Sqrt (disc);
 				if (t >= 0f && t < hitInfo.distance)
 					hitInfo = new RaycastHit { collider = c, distance = t };
 			}
