@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using Xunit;
 
 /// <summary>
@@ -8,10 +7,6 @@ using Xunit;
 public class FightTests {
 	static List<string> InLevel (string commands) {
 		return Host.Shows (Host.Play (Host.ToLevel1 + commands));
-	}
-
-	static string Repeat (string command, int times) {
-		return string.Concat (Enumerable.Repeat (command + "\n", times));
 	}
 
 	[Fact]
@@ -40,7 +35,7 @@ public class FightTests {
 
 	[Fact]
 	public void EnemyHitsFillTheBarDownToDeath () {
-		List<string> shows = InLevel ("hit _MoveToPlayer bullet\nshow\nwait 1\nshow\n" + Repeat ("hit _MoveToPlayer bullet", 6) + "show\nwait 1.9\nshow\nwait 0.1\nshow\n"
+		List<string> shows = InLevel ("hit _MoveToPlayer bullet\nshow\nwait 1\nshow\n" + Host.Repeat ("hit _MoveToPlayer bullet", 6) + "show\nwait 1.9\nshow\nwait 0.1\nshow\n"
 			+ "click _VehicleController SetMode 1\nhit _MoveToPlayer bullet\nshow\n");
 		Assert.Contains ("Soldier1 anim=walk sound=hit at (0, 0, 19.7)", shows [0]);
 		Assert.Contains ("Bar1 fill=0.85", shows [0]);
@@ -63,7 +58,7 @@ public class FightTests {
 
 	[Fact]
 	public void SentryFallsAfterTwentyPunches () {
-		List<string> shows = InLevel ("hit _EnemyHealth Gun1\nshow\nwait 1\nshow\n" + Repeat ("hit _EnemyHealth Gun1", 19) + "wait 1\nshow\nwait 3.9\nshow\nwait 0.1\nshow\n");
+		List<string> shows = InLevel ("hit _EnemyHealth Gun1\nshow\nwait 1\nshow\n" + Host.Repeat ("hit _EnemyHealth Gun1", 19) + "wait 1\nshow\nwait 3.9\nshow\nwait 0.1\nshow\n");
 		Assert.Contains ("Guard anim=damage at (30, 0, 30)\nSentryBar fill=0.95", shows [0]);
 		Assert.Contains ("Guard anim=idle", shows [1]);
 		Assert.Contains ("Guard anim=dead at (30, 0, 30)\nSentryBar fill=0", shows [2]);

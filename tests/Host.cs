@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 /// <summary>
 /// Starts the example host in a folder of its own, types the commands and returns what it
@@ -32,6 +33,10 @@ static class Host {
 			p.WaitForExit ();
 			return output;
 		}
+	}
+
+	public static string Repeat (string command, int times) {
+		return string.Concat (Enumerable.Repeat (command + "\n", times));
 	}
 
 	/// <summary>

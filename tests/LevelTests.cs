@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -7,10 +6,6 @@ using Xunit;
 /// A level's outcome, pause and HUD, the two forms, driving and shooting: J6 to J12.
 /// </summary>
 public class LevelTests {
-	static string Repeat (string command, int times) {
-		return string.Concat (Enumerable.Repeat (command + "\n", times));
-	}
-
 	static int Count (string show, string name) {
 		return Regex.Matches (show, "^" + Regex.Escape (name), RegexOptions.Multiline).Count;
 	}
@@ -27,7 +22,7 @@ public class LevelTests {
 
 	[Fact]
 	public void NoHealthOrNoTimeLeftFailsTheLevel () {
-		string output = Host.Play (Host.ToLevel1 + Repeat ("hit _PlayerHealth Enemy", 25) + "show\nclick _GameManager OnRestart\nshow\nclick _GameManager OnMainMenu\n");
+		string output = Host.Play (Host.ToLevel1 + Host.Repeat ("hit _PlayerHealth Enemy", 25) + "show\nclick _GameManager OnRestart\nshow\nclick _GameManager OnMainMenu\n");
 		List<string> shows = Host.Shows (output);
 		Assert.Contains ("Health fill=0", shows [0]);
 		Assert.Contains ("R1 anim=dead", shows [0]);
@@ -45,7 +40,7 @@ public class LevelTests {
 	[Fact]
 	public void KillsNeededDependOnTheLevel () {
 		string toLevel5 = "click _MainMenu OnPlay\nclick _Character OnSelect\nclick _LevelSelection OnLevel 4\nclick _LevelSelection OnLevelSelect\nclick _Objective SkipClick\nwait 1.2\n";
-		string kill = Repeat ("hit _MoveToPlayer bullet", 7) + "wait 2\n";
+		string kill = Host.Repeat ("hit _MoveToPlayer bullet", 7) + "wait 2\n";
 		List<string> shows = Host.Shows (Host.Play (toLevel5 + kill + kill + kill + "wait 0.1\nshow\n" + kill + "wait 0.1\nshow\nprefs\n", Host.NewFolder ("lastunlock=10\n")));
 		Assert.DoesNotContain ("CompleteDialog", shows [0]);
 		Assert.Contains ("CompleteDialog", shows [1]);
@@ -66,7 +61,7 @@ public class LevelTests {
 
 	[Fact]
 	public void HudShowsScoreAndTimeLeft () {
-		List<string> shows = Host.Shows (Host.Play (Host.ToLevel1 + "show\nwait 1\nshow\n" + Repeat ("hit _MoveToPlayer bullet", 7) + "wait 5\nshow\n"));
+		List<string> shows = Host.Shows (Host.Play (Host.ToLevel1 + "show\nwait 1\nshow\n" + Host.Repeat ("hit _MoveToPlayer bullet", 7) + "wait 5\nshow\n"));
 		Assert.Contains ("Score text=\"0\"\nTime text=\"05:00\"", shows [0]);
 		Assert.Contains ("Time text=\"04:59\"", shows [1]);
 		Assert.Contains ("Score text=\"500\"\nTime text=\"04:54\"", shows [2]);
