@@ -72,9 +72,8 @@ namespace UnityEngine {
 	/// </summary>
 	public class NavMeshAgent : Behaviour {
 		public float speed = 3.5f;
-		public bool isStopped;
 		Vector3 destination;
-		bool hasPath;
+		bool hasPath, stopped;
 
 		public bool SetDestination (Vector3 target) {
 			destination = target;
@@ -83,15 +82,15 @@ namespace UnityEngine {
 		}
 
 		public void Stop () {
-			isStopped = true;
+			stopped = true;
 		}
 
 		public void Resume () {
-			isStopped = false;
+			stopped = false;
 		}
 
 		void Update () {
-			if (!hasPath || isStopped)
+			if (!hasPath || stopped)
 				return;
 			Vector3 way = destination - transform.position;
 			float stepLength = speed * Time.deltaTime;

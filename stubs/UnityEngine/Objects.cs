@@ -113,10 +113,6 @@ namespace UnityEngine {
 				Engine.Wake ();
 		}
 
-		public bool CompareTag (string value) {
-			return tag == value;
-		}
-
 		public T GetComponent<T> () where T : Component {
 			return (T)components.Find (c => c is T);
 		}

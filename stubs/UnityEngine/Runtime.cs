@@ -14,7 +14,7 @@ namespace UnityEngine {
 		public static float timeScale = 1f;
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public struct Touch {
 		public Vector2 position;
