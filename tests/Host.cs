@@ -9,7 +9,8 @@ using System.Linq;
 /// printed.
 /// </summary>
 static class Host {
-	public const string ToLevel1 = "click _MainMenu OnPlay\nclick _Character OnSelect\nclick _LevelSelection OnLevel 0\nclick _LevelSelection OnLevelSelect\nclick _Objective SkipClick\nwait 1.2\n";
+	public const string ShopToLevel1 = "click _Character OnSelect\nclick _LevelSelection OnLevel 0\nclick _LevelSelection OnLevelSelect\nclick _Objective SkipClick\nwait 1.2\n";
+	public const string ToLevel1 = "click _MainMenu OnPlay\n" + ShopToLevel1;
 
 	public static string NewFolder (string prefs = "") {
 		string dir = Directory.CreateTempSubdirectory ("game").FullName;

@@ -69,7 +69,7 @@ public class LevelTests {
 
 	[Fact]
 	public void FormsSwitchAndTakeEachOthersPlace () {
-		string toLevel = "click _MainMenu OnPlay\nclick _Character OnNextVehicle\nclick _Character OnNextVehicle\n" + Host.ToLevel1.Substring (Host.ToLevel1.IndexOf ("click _Character"));
+		string toLevel = "click _MainMenu OnPlay\nclick _Character OnNextVehicle\nclick _Character OnNextVehicle\n" + Host.ShopToLevel1;
 		List<string> shows = Host.Shows (Host.Play (toLevel + "show\nclick _VehicleController SetMode 1\nclick _VehicleController OnAccelDown\nwait 1\nshow\n"
 			+ "click _VehicleController SetMode 0\nshow\n", Host.NewFolder ("R2=1\n")));
 		Assert.Contains ("RobotCamera", shows [0]);
@@ -120,7 +120,7 @@ public class LevelTests {
 
 	[Fact]
 	public void FasterRobotsFireTwiceASecond () {
-		string toLevel = "click _MainMenu OnPlay\nclick _Character OnNextVehicle\nclick _Character OnNextVehicle\nclick _Character OnNextVehicle\n" + Host.ToLevel1.Substring (Host.ToLevel1.IndexOf ("click _Character"));
+		string toLevel = "click _MainMenu OnPlay\nclick _Character OnNextVehicle\nclick _Character OnNextVehicle\nclick _Character OnNextVehicle\n" + Host.ShopToLevel1;
 		string show = Host.Shows (Host.Play (toLevel + "click _Instantiate Instant\nwait 1.2\nshow\n", Host.NewFolder ("R3=1\n"))) [0];
 		Assert.Contains ("R4 anim=shoot", show);
 		Assert.Equal (3, Count (show, "Shot(Clone)"));
