@@ -108,8 +108,9 @@ namespace UnityEngine {
 		/// Objects that become active for the first time get their Awake now.
 		/// </summary>
 		public void SetActive (bool value) {
+			bool waking = value && !active;
 			active = value;
-			if (value)
+			if (waking)
 				Engine.Wake ();
 		}
 
