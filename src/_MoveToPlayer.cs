@@ -95,7 +95,8 @@ public class _MoveToPlayer : MonoBehaviour {
 				anim.Play("damage");
 			Debug.Log("Collision by bullet");
 			health.fillAmount=health.fillAmount-0.15f;
-				StartCoroutine(ShowBar());
+				StopCoroutine("ShowBar");
+				StartCoroutine("ShowBar");
 			Debug.Log("Amount of health : "+health.fillAmount);
 			Debug.Log("Enemy damage");
 			StartCoroutine("Idle");
@@ -105,7 +106,8 @@ public class _MoveToPlayer : MonoBehaviour {
 					anim.Play("damage");
 			Debug.Log("Collision by bullet");
 			health.fillAmount=health.fillAmount-0.15f;
-			StartCoroutine(ShowBar());
+			StopCoroutine("ShowBar");
+			StartCoroutine("ShowBar");
 				Debug.Log("Amount of health : "+health.fillAmount);
 			Debug.Log("Enemy damage");
 			StartCoroutine("Idle");
@@ -114,7 +116,8 @@ public class _MoveToPlayer : MonoBehaviour {
 		else if(other.CompareTag("bullet")&&!dead)
 		{
 			source.PlayOneShot(damageSound);
-			StartCoroutine(ShowBar());
+			StopCoroutine("ShowBar");
+			StartCoroutine("ShowBar");
 			health.fillAmount=health.fillAmount-0.2f;
 			Debug.Log("Amount of health : "+health.fillAmount);
 			
