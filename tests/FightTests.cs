@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 /// <summary>
-/// Fighting and the world of a level: J13 to J20, and the host's answers to wrong input.
+/// Fighting and the world of a level, and the host's answers to wrong input.
 /// </summary>
 public class FightTests {
 	static List<string> InLevel (string commands) {

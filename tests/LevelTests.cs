@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
-/// A level's outcome, pause and HUD, the two forms, driving and shooting: J6 to J12.
+/// A level's outcome, pause and HUD, the two forms, driving and shooting.
 /// </summary>
 public class LevelTests {
 	static int Count (string show, string name) {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Xunit;
 
 /// <summary>
-/// The menus before a level: J1 to J5, and progress kept (J21).
+/// The menus before a level, and progress kept.
 /// </summary>
 public class MenuTests {
 	[Fact]
