@@ -27,16 +27,16 @@ public class _Character : MonoBehaviour {
 		Time.timeScale = 1f;
 		if(!PlayerPrefs.HasKey(_GameConstants.Totalcash))
 			PlayerPrefs.SetInt (_GameConstants.Totalcash, 0);
-		// Cash lives in TotalXps for the session; every spend has to write it back to Totalcash to
-		// persist.
-		_GameConstants.TotalXps=PlayerPrefs.GetInt (_GameConstants.Totalcash);
+		// Cash lives in _GameConstants.cash for the session; every spend has to write it back to
+		// Totalcash to persist.
+		_GameConstants.cash=PlayerPrefs.GetInt (_GameConstants.Totalcash);
 		unlock = new string[] { "SELECTED", "5000", "10000", "15000", "20000" };
 		SetDefaultVehicle ();
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		cash.text = _GameConstants.TotalXps.ToString ();
+		cash.text = _GameConstants.cash.ToString ();
 		// Next is hidden on the last robot (3) and Previous on the first (0).
 		if(vehicleId==3)
 		{
@@ -124,9 +124,9 @@ public class _Character : MonoBehaviour {
 	public void BuyButton()
 	{
 		if (vehicleId == 1) {
-						if (_GameConstants.TotalXps >= 5000&&PlayerPrefs.GetInt ("R1")!=1) {
-							_GameConstants.TotalXps -= 5000;
-							PlayerPrefs.SetInt (_GameConstants.Totalcash, _GameConstants.TotalXps);
+						if (_GameConstants.cash >= 5000&&PlayerPrefs.GetInt ("R1")!=1) {
+							_GameConstants.cash -= 5000;
+							PlayerPrefs.SetInt (_GameConstants.Totalcash, _GameConstants.cash);
 							PlayerPrefs.SetInt ("R1", 1);
 							SufficientBuy.SetActive (false);
 							PlayerPrefs.SetInt (_GameConstants.robotNo, vehicleId);
@@ -135,9 +135,9 @@ public class _Character : MonoBehaviour {
 							SufficientBuy.SetActive (false);
 						}
 				} else if (vehicleId == 2) {
-						if (_GameConstants.TotalXps >= 10000&&PlayerPrefs.GetInt ("R2")!=1) {
-							_GameConstants.TotalXps -= 10000;
-							PlayerPrefs.SetInt (_GameConstants.Totalcash, _GameConstants.TotalXps);
+						if (_GameConstants.cash >= 10000&&PlayerPrefs.GetInt ("R2")!=1) {
+							_GameConstants.cash -= 10000;
+							PlayerPrefs.SetInt (_GameConstants.Totalcash, _GameConstants.cash);
 							PlayerPrefs.SetInt ("R2", 1);
 							PlayerPrefs.SetInt (_GameConstants.robotNo, vehicleId);
 							SufficientBuy.SetActive (false);
@@ -146,9 +146,9 @@ public class _Character : MonoBehaviour {
 							SufficientBuy.SetActive (false);
 						}
 				} else if (vehicleId == 3) {
-						if (_GameConstants.TotalXps >= 15000&&PlayerPrefs.GetInt ("R3")!=1) {
-							_GameConstants.TotalXps -= 15000;
-							PlayerPrefs.SetInt (_GameConstants.Totalcash, _GameConstants.TotalXps);
+						if (_GameConstants.cash >= 15000&&PlayerPrefs.GetInt ("R3")!=1) {
+							_GameConstants.cash -= 15000;
+							PlayerPrefs.SetInt (_GameConstants.Totalcash, _GameConstants.cash);
 							PlayerPrefs.SetInt ("R3", 1);
 							PlayerPrefs.SetInt (_GameConstants.robotNo, vehicleId);
 							SufficientBuy.SetActive (false);

@@ -9,7 +9,7 @@ public class _GameConstants {
 	public const string mode = "mode";
 
 	// Cash for the session; Totalcash keeps it.
-	public static int TotalXps;
+	public static int cash;
 	public static int score;
 	public static int enemeyCount;
 	public static float health;

@@ -134,8 +134,8 @@ public class _GameManager : MonoBehaviour {
 		LevelFailed.SetActive (false);
 		pause.SetActive (false);
 		// Score is added to saved cash only on completion; a failed level pays nothing.
-		_GameConstants.TotalXps += _GameConstants.score;
-		PlayerPrefs.SetInt (_GameConstants.Totalcash, _GameConstants.TotalXps);
+		_GameConstants.cash += _GameConstants.score;
+		PlayerPrefs.SetInt (_GameConstants.Totalcash, _GameConstants.cash);
 
 		// lastunlock counts open levels, so clearing level n sets it to n + 2; for example
 		// clearing level 3 sets 5. The guard stops replays lowering it, and level 9 has no
