@@ -10,7 +10,7 @@ public class _Objective : MonoBehaviour {
 	public AudioSource source;
 	public AudioClip letter;
 	private int level;
-	string test=string.Empty;
+	string typedLetter=string.Empty;
 	string ObjectiveText1="You have to kill all the enemies shown on map.You can kill by both modes Robot or by switching to car.";
 	string ObjectiveText2="你必须杀死所有的地图上显示的敌人。你可以杀死两种模式机器人或通过切换到汽车。";
 	/// <summary>
@@ -47,9 +47,9 @@ public class _Objective : MonoBehaviour {
 				if(skip)
 					break;
 				
-				test=string.Empty+ObjectiveText1[x];
+				typedLetter=string.Empty+ObjectiveText1[x];
 				source.PlayOneShot (letter );
-				TutorialText.text+=test;
+				TutorialText.text+=typedLetter;
 				// 0.13 s per letter, so a 100-character text takes about 13 s.
 				yield return new WaitForSeconds(0.13f);
 
@@ -62,9 +62,9 @@ public class _Objective : MonoBehaviour {
 				if(skip)
 					break;
 				
-				test=string.Empty+ObjectiveText2[x];
+				typedLetter=string.Empty+ObjectiveText2[x];
 				source.PlayOneShot (letter );
-				TutorialText.text+=test;
+				TutorialText.text+=typedLetter;
 				yield return new WaitForSeconds(0.13f);
 				
 				
