@@ -36,12 +36,12 @@ public class TextChanger : MonoBehaviour {
 
 	void eng () {
 		text = GetComponent <Text>();
-		text.text = eng_text.ToString();
+		text.text = eng_text;
 	}
 
 	void chi () {
 		text = GetComponent <Text>();
-		text.text = chi_text.ToString();
+		text.text = chi_text;
 	}
 
 }

@@ -58,11 +58,9 @@ public class simpleFireFlak : MonoBehaviour {
 		if (Input.GetMouseButton (0) && Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit) ) {
 			
 			float rotationY = -Input.GetAxis("Mouse X");
-			float rotationX = -Input.GetAxis("Mouse Y");
 			
 			
-			float y = 10f;
-			transform.rotation *= Quaternion.AngleAxis(rotationY * y, Vector3.up);
+			transform.rotation *= Quaternion.AngleAxis(rotationY * 10f, Vector3.up);
 		}
 	}
 }
